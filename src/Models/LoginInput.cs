@@ -1,0 +1,6 @@
+namespace GalneDor.Models
+{
+    public class LoginInput
+    {
+    }
+}
