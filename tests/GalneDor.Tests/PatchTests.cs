@@ -1,5 +1,4 @@
 using System;
-using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Net;
@@ -13,31 +12,22 @@ using Xunit;
 
 namespace GalneDor.Tests
 {
-    public class PatchTests : IDisposable
+    public class PatchTests : FakeToolTests
     {
         private static readonly byte[] Package = Encoding.ASCII.GetBytes("MSU package");
-        private readonly string m_dir = Path.Combine(Path.GetTempPath(), "patch " + Guid.NewGuid().ToString("N"));
         private readonly string m_path;
-        private readonly string m_oldPath = Environment.GetEnvironmentVariable("PATH");
         private readonly MemoryAppender m_log = new MemoryAppender();
 
         public PatchTests()
         {
-            Directory.CreateDirectory(m_dir);
             m_path = Path.Combine(m_dir, "KB5007253.bbys");
             BasicConfigurator.Configure(m_log);
-        }
-
-        public void Dispose()
-        {
-            Environment.SetEnvironmentVariable("PATH", m_oldPath);
-            Directory.Delete(m_dir, true);
         }
 
         [Fact]
         public void Download_ReplacesMsuAndInstallsWithWusa()
         {
-            FakeWusa(0);
+            FakeTool("wusa.exe", 0);
             File.WriteAllText(m_path + ".msu", "earlier package");
 
             string[] boxes = Run(Serve(200), DialogResult.Yes);
@@ -45,14 +35,14 @@ namespace GalneDor.Tests
             Assert.Equal(new[] { "安装提示" }, boxes);
             Assert.Equal(Package, File.ReadAllBytes(m_path + ".msu"));
             Assert.False(File.Exists(m_path));
-            Assert.Equal(new[] { m_path + ".msu", "/quiet", "/norestart" }, File.ReadAllLines(Path.Combine(m_dir, "args")));
+            Assert.Equal(new[] { m_path + ".msu", "/quiet", "/norestart" }, FakeToolArgs());
         }
 
         [Fact]
         public void Install_FailingExitCode_IsLoggedAndShown()
         {
             // An exit code here has 8 bits, so wusa's 3010 can't be had: 5 (access denied) stands for it.
-            FakeWusa(5);
+            FakeTool("wusa.exe", 5);
 
             string[] boxes = Run(Serve(200), DialogResult.Yes);
 
@@ -120,15 +110,6 @@ namespace GalneDor.Tests
                 }
                 return boxes.Captions.ToArray();
             }
-        }
-
-        /// <summary>A wusa.exe first on PATH that writes its arguments, one a line, and exits with <paramref name="exitCode"/>.</summary>
-        private void FakeWusa(int exitCode)
-        {
-            string script = Path.Combine(m_dir, "wusa.exe");
-            File.WriteAllText(script, $"#!/bin/sh\nprintf '%s\\n' \"$@\" > \"{m_dir}/args\"\nexit {exitCode}\n");
-            Process.Start("chmod", $"+x \"{script}\"").WaitForExit();
-            Environment.SetEnvironmentVariable("PATH", m_dir + ":" + m_oldPath);
         }
 
         /// <summary>Answers one GET on 127.0.0.1 with <paramref name="status"/> and the package.</summary>
