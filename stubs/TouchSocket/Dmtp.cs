@@ -55,20 +55,21 @@ namespace TouchSocket.Dmtp.FileTransfer
         public string Name { get; set; }
     }
 
-    public class FileTransferringEventArgs : PluginEventArgs
+    public class FileTransferEventArgs : PluginEventArgs
     {
         public TransferType TransferType { get; set; }
         public string ResourcePath { get; set; }
         public RemoteFileInfo FileInfo { get; set; }
+    }
+
+    public class FileTransferringEventArgs : FileTransferEventArgs
+    {
         public string SavePath { get; set; }
         public bool IsPermitOperation { get; set; }
     }
 
-    public class FileTransferredEventArgs : PluginEventArgs
+    public class FileTransferredEventArgs : FileTransferEventArgs
     {
-        public TransferType TransferType { get; set; }
-        public string ResourcePath { get; set; }
-        public RemoteFileInfo FileInfo { get; set; }
         public Result Result { get; set; }
     }
 
