@@ -74,7 +74,7 @@ namespace System.Management
             string file = Path.Combine(Environment.GetEnvironmentVariable("WMI_DATA") ?? "", match.Groups[2].Value + ".tsv");
             string[] lines = File.ReadAllLines(file).Where(l => l.Length > 0).ToArray();
             string[] names = lines[0].Split('\t');
-            string[] wanted = match.Groups[1].Value.Trim() == "*" ? names : match.Groups[1].Value.Split(',').Select(p => p.Trim()).ToArray();
+            string[] wanted = match.Groups[1].Value.Split(',').Select(p => p.Trim()).ToArray();
             var objects = new List<ManagementObject>();
             foreach (string line in lines.Skip(1))
             {
