@@ -45,15 +45,26 @@ namespace GalneDor.Scan
         public async Task OnDmtpFileTransferring(IDmtpActorObject client, FileTransferringEventArgs e)
         {
             e.IsPermitOperation = true;
+            string dir = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "扫描SCAN");
             if (e.TransferType.IsPull())
             {
                 m_logger.Info($"请求Pull文件，类型={e.TransferType}，文件名={e.ResourcePath}");
+                string resourcePath = string.IsNullOrEmpty(e.ResourcePath) ? null : Path.GetFullPath(Path.Combine(dir, e.ResourcePath));
+                if (resourcePath == null
+                    || !string.Equals(Path.GetDirectoryName(resourcePath), Path.GetFullPath(dir), StringComparison.OrdinalIgnoreCase))
+                {
+                    e.IsPermitOperation = false;
+                    m_logger.Info($"拒绝Pull文件，文件名={e.ResourcePath}");
+                }
+                else
+                {
+                    e.ResourcePath = resourcePath;
+                }
             }
             else
             {
                 m_logger.Info($"请求Push文件，类型={e.TransferType}，文件名={e.FileInfo.Name}");
 
-                string dir = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "扫描SCAN");
                 // 确保目录存在
                 if (!Directory.Exists(dir))
                 {

@@ -57,6 +57,25 @@ namespace GalneDor.Tests
         }
 
         [Fact]
+        public void Pull_IsAllowedFromScanFolderOnly()
+        {
+            string dir = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "扫描SCAN");
+            FileTransferringEventArgs Pulling(string path)
+            {
+                var e = new FileTransferringEventArgs { TransferType = TransferType.Pull, ResourcePath = path };
+                m_plugin.OnDmtpFileTransferring(null, e).Wait();
+                return e;
+            }
+
+            FileTransferringEventArgs scan = Pulling("scan1.pdf");
+            FileTransferringEventArgs other = Pulling(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "GalneDor.exe"));
+
+            Assert.True(scan.IsPermitOperation);
+            Assert.Equal(Path.Combine(dir, "scan1.pdf"), scan.ResourcePath);
+            Assert.False(other.IsPermitOperation);
+        }
+
+        [Fact]
         public void FailedPush_NeitherNotifiesNorRaises()
         {
             Transferred(new Result(false, "传输中断"));
