@@ -251,7 +251,7 @@ namespace GalneDor
             // Verb "runas" takes effect only with UseShellExecute, which brings up the elevation
             // prompt. If the user declines, Start throws and the caller reports it as an install
             // failure.
-            Process process = new Process
+            using Process process = new Process
             {
                 StartInfo = new ProcessStartInfo
                 {
@@ -264,14 +264,13 @@ namespace GalneDor
 
             process.Start();
             // This blocks the UI thread until wusa exits. /norestart leaves any required reboot to
-            // the user.
+            // the user; wusa then exits with 3010, which means the patch is installed.
             process.WaitForExit();
 
-            if (process.ExitCode != 0)
+            if (process.ExitCode != 0 && process.ExitCode != 3010)
             {
                 // The exit code is shown as eight hex digits, and negative codes appear as their
-                // unsigned form. For example, -1 becomes "0xFFFFFFFF" and 3010 becomes
-                // "0x00000BC2".
+                // unsigned form. For example, -1 becomes "0xFFFFFFFF" and 5 becomes "0x00000005".
                 string exitCode = $"0x{process.ExitCode:X8}";
                 log.Error(@"Failed install KB5007253, exitCode:" + exitCode);
                 throw new Exception($"安装失败，错误代码: {exitCode}");

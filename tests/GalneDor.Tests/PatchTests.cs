@@ -41,7 +41,7 @@ namespace GalneDor.Tests
         [Fact]
         public void Install_FailingExitCode_IsLoggedAndShown()
         {
-            // An exit code here has 8 bits, so wusa's 3010 can't be had: 5 (access denied) stands for it.
+            // 5 (access denied): a failing exit code that wusa can give.
             FakeTool("wusa.exe", 5);
 
             string[] boxes = Run(Serve(200), DialogResult.Yes);
