@@ -19,8 +19,8 @@ namespace GalneDor
                 if (!button.FlatStyle.Equals(FlatStyle.System))
                 {
                     button.FlatStyle = FlatStyle.System;
-                    SendMessage(button.Handle, BCM_SETSHIELD, IntPtr.Zero, new IntPtr(0x1));
                 }
+                SendMessage(button.Handle, BCM_SETSHIELD, IntPtr.Zero, new IntPtr(0x1));
             }
         }
 

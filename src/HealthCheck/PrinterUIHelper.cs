@@ -12,7 +12,7 @@ namespace GalneDor.HealthCheck
 {
     public static class PrinterUIHelper 
     {
-        public static void DoubleClickSimulate(string printerPath)
+        public static bool DoubleClickSimulate(string printerPath)
         {
             try
             {
@@ -22,10 +22,12 @@ namespace GalneDor.HealthCheck
                     UseShellExecute = true
                 });
                 Console.WriteLine($"已触发 Shell 打开：{printerPath}");
+                return true;
             }
             catch (Exception ex)
             {
                 Console.WriteLine($"Shell 打开失败，请回退到方案一：{ex.Message}");
+                return false;
             }
         }
 
