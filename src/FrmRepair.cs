@@ -15,13 +15,13 @@ namespace GalneDor
 {
     public partial class FrmRepair : Form
     {
-        private readonly OSInfo versionInfo2;
+        private readonly OSInfo osInfo;
         private readonly HttpClient _httpClient;
         
         private static readonly ILog log = LogManager.GetLogger(MethodBase.GetCurrentMethod().DeclaringType);
         public FrmRepair(OSInfo os)
         {
-            versionInfo2 = os;
+            osInfo = os;
             InitializeComponent();
             _httpClient = new HttpClient();
         }
@@ -30,12 +30,12 @@ namespace GalneDor
         {
             try
             {
-                timeline1.Items.Add(new AntdUI.TimelineItem { Text = this.versionInfo2.ToString(), Type = AntdUI.TTypeMini.Info });
+                timeline1.Items.Add(new AntdUI.TimelineItem { Text = this.osInfo.ToString(), Type = AntdUI.TTypeMini.Info });
 
                 // This is a substring match on the caption, so any edition naming "Windows 10"
                 // qualifies.
-                bool isWindows10 = this.versionInfo2.Caption.IndexOf("windows 10", StringComparison.OrdinalIgnoreCase) >= 0;
-                bool isWindows11 = this.versionInfo2.Caption.IndexOf("windows 11", StringComparison.OrdinalIgnoreCase) >= 0;
+                bool isWindows10 = this.osInfo.Caption.IndexOf("windows 10", StringComparison.OrdinalIgnoreCase) >= 0;
+                bool isWindows11 = this.osInfo.Caption.IndexOf("windows 11", StringComparison.OrdinalIgnoreCase) >= 0;
 
                 // These checks only add warnings to the timeline. Whether to install depends
                 // solely on KB5007253.
@@ -72,7 +72,7 @@ namespace GalneDor
                     {
                         // All three known releases share the same x64 and x86 packages. Any other
                         // DisplayVersion, including null, falls back to the catalog search page.
-                        switch (this.versionInfo2.DisplayVersion)
+                        switch (this.osInfo.DisplayVersion)
                         {
                             case "20H2":
                                 if (is64)
@@ -285,8 +285,8 @@ namespace GalneDor
             alert1.Visible = true;
             try
             {
-                 bool isWindows10 = versionInfo2.Caption.IndexOf("windows 10", StringComparison.OrdinalIgnoreCase) >= 0;
-                 bool isWindows11 = versionInfo2.Caption.IndexOf("windows 11", StringComparison.OrdinalIgnoreCase) >= 0;
+                 bool isWindows10 = osInfo.Caption.IndexOf("windows 10", StringComparison.OrdinalIgnoreCase) >= 0;
+                 bool isWindows11 = osInfo.Caption.IndexOf("windows 11", StringComparison.OrdinalIgnoreCase) >= 0;
                 if (isWindows10)
                 {
                     // 打开默认浏览器
