@@ -35,7 +35,6 @@ namespace GalneDor
                 // This is a substring match on the caption, so any edition naming "Windows 10"
                 // qualifies.
                 bool isWindows10 = this.osInfo.Caption.IndexOf("windows 10", StringComparison.OrdinalIgnoreCase) >= 0;
-                bool isWindows11 = this.osInfo.Caption.IndexOf("windows 11", StringComparison.OrdinalIgnoreCase) >= 0;
 
                 // These checks only add warnings to the timeline. Whether to install depends
                 // solely on KB5007253.
